@@ -209,7 +209,7 @@ public override void LogosSplusInitialize()
     
     // TEMP$ and IN$ both hold up to 28 characters; longer input is cut at that length, which is
     // more than enough for one report.
-    TEMP__DOLLAR__  = new CrestronString( CrestronStringEncoding.eEncodingAscii, 28, this );
+    TEMP__DOLLAR__  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 28, this );
     
     OUTVOL1 = new AnalogOutput( OUTVOL1__AnalogSerialOutput__, this );
     m_AnalogOutputList.Add( OUTVOL1__AnalogSerialOutput__, OUTVOL1 );
