@@ -119,15 +119,10 @@ namespace Crestron.Logos.SplusObjects
     {
         readonly uint _number;
         readonly SplusObject _owner;
-        ushort _value;
 
         public AnalogOutput( uint number, SplusObject owner ) { _number = number; _owner = owner; }
 
-        public ushort Value
-        {
-            get { return _value; }
-            set { _value = value; _owner.DriveAnalog( _number, value ); }
-        }
+        public ushort Value { set { _owner.DriveAnalog( _number, value ); } }
     }
 
     /// <summary>
