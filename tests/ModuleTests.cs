@@ -33,7 +33,7 @@ public class ModuleJobs
     [Fact]
     public void TorbevelReplySetsTheTaggedFeedback()
     {
-        Assert.Equal( new[] { "a4=3" }, new Started( "TORBEVEL" ).Serial( "~01@VID 3>5\r\n" ).Driven );
+        Assert.Equal( new[] { "a4=3", "a5=2" }, new Started( "TORBEVEL" ).Serial( "~01@VID 3>5\r\n" ).Serial( "\n~01@VID 2>6\r\n" ).Driven );
     }
 
     [Fact]
@@ -45,14 +45,14 @@ public class ModuleJobs
     [Fact]
     public void PriritraReplySetsTheTaggedFeedback()
     {
-        Assert.Equal( new[] { "a2=4" }, new Started( "PRIRITRA" ).Serial( "~01@AV 4>2\r\n" ).Driven );
+        Assert.Equal( new[] { "a2=4", "a1=6" }, new Started( "PRIRITRA" ).Serial( "~01@AV 4>2\r\n" ).Serial( "\n~01@AV 6>1\r\n" ).Driven );
     }
 
     [Fact]
     public void FbProcessorReadsFourFieldsOfVideoAndAudioReplies()
     {
-        var module = new Started( "PRIRITRA_FB_PROCESSOR" ).Serial( "~01@VID 4>1,3>2,2>3,1>4" ).Serial( "~01@AUD 4>1,1>2,2>3,3>4" );
-        Assert.Equal( new[] { "a0=4", "a1=3", "a2=2", "a3=1", "a4=4", "a5=1", "a6=2", "a7=3" }, module.Driven );
+        var module = new Started( "PRIRITRA_FB_PROCESSOR" ).Serial( "~01@VID 4>1,3>2,2>3,1>4" ).Serial( "~01@AUD 4>1,1>2,2>3,3>4" ).Serial( "\n~01@VID 1>1,2>2,3>3,4>4" );
+        Assert.Equal( new[] { "a0=4", "a1=3", "a2=2", "a3=1", "a4=4", "a5=1", "a6=2", "a7=3", "a0=1", "a1=2", "a2=3", "a3=4" }, module.Driven );
     }
 
     [Fact]
@@ -65,8 +65,8 @@ public class ModuleJobs
     [Fact]
     public void SeparateRepliesSetVideoAndAudioFeedback()
     {
-        var module = new Started( "PRIRITRA_SEPARATE" ).Serial( "~01@VID 3>2\r\n" ).Serial( "~01@AUD 2>4\r\n" );
-        Assert.Equal( new[] { "a2=3", "a8=2" }, module.Driven );
+        var module = new Started( "PRIRITRA_SEPARATE" ).Serial( "~01@VID 3>2\r\n" ).Serial( "~01@AUD 2>4\r\n" ).Serial( "\n~01@VID 2>3\r\n" );
+        Assert.Equal( new[] { "a2=3", "a8=2", "a3=2" }, module.Driven );
     }
 
     [Fact]
@@ -79,15 +79,15 @@ public class ModuleJobs
     [Fact]
     public void VolControlRepliesSetLevelAround91()
     {
-        var module = new Started( "TELVILOR_VOL_CONTROL" ).Serial( "~01@AUD-LVL OUT,2,-11\r\n" ).Serial( "~01@AUD-LVL OUT,3,09\r\n" );
-        Assert.Equal( new[] { "a2=80", "a3=100" }, module.Driven );
+        var module = new Started( "TELVILOR_VOL_CONTROL" ).Serial( "~01@AUD-LVL OUT,2,-11\r\n" ).Serial( "~01@AUD-LVL OUT,3,09\r\n" ).Serial( "\n~01@AUD-LVL OUT,1,-20\r\n" );
+        Assert.Equal( new[] { "a2=80", "a3=100", "a1=71" }, module.Driven );
     }
 
     [Fact]
     public void VolOnStartReportsSetLevelAround91()
     {
-        var module = new Started( "TELVILOR_VOL_ONSTART" ).Serial( "~01@AUD-LVL 2,3,-20\r\n" ).Serial( "~01@AUD-LVL 2,1,15\r\n" );
-        Assert.Equal( new[] { "a2=71", "a0=106" }, module.Driven );
+        var module = new Started( "TELVILOR_VOL_ONSTART" ).Serial( "~01@AUD-LVL 2,3,-20\r\n" ).Serial( "~01@AUD-LVL 2,1,15\r\n" ).Serial( "\n~01@AUD-LVL 2,4,05\r\n" );
+        Assert.Equal( new[] { "a2=71", "a0=106", "a3=96" }, module.Driven );
     }
 
     [Fact]

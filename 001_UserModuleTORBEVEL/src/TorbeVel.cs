@@ -70,12 +70,12 @@ namespace UserModule_TORBEVEL
                     if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( ">1\r\n", IN__DOLLAR__ ) > 0 ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 12;
-                        // Mid is 1-based, and the prefix "~01@VID " is 8 characters, so position 9
-                        // is the character just after it when the reply starts with the prefix.
+                        // Mid is 1-based, and the prefix "~01@VID " is 8 characters, so 8 past where
+                        // Find located the prefix is the character just after it.
                         // Example: "~01@VID 3>5\r\n" gives "3", and the ">5\r\n" branch sets
                         // OUT_FB_5 to 3. Only one character is read, so the published input number
                         // is a single digit.
-                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 ) )  ) ; 
                         __context__.SourceCodeLine = 13;
                         OUT_FB_1  .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                         } 
@@ -86,7 +86,7 @@ namespace UserModule_TORBEVEL
                         if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( ">2\r\n", IN__DOLLAR__ ) > 0 ))  ) ) 
                             { 
                             __context__.SourceCodeLine = 17;
-                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 ) )  ) ; 
                             __context__.SourceCodeLine = 18;
                             OUT_FB_2  .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                             } 
@@ -97,7 +97,7 @@ namespace UserModule_TORBEVEL
                             if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( ">3\r\n", IN__DOLLAR__ ) > 0 ))  ) ) 
                                 { 
                                 __context__.SourceCodeLine = 22;
-                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 ) )  ) ; 
                                 __context__.SourceCodeLine = 23;
                                 OUT_FB_3  .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                 } 
@@ -108,7 +108,7 @@ namespace UserModule_TORBEVEL
                                 if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( ">4\r\n", IN__DOLLAR__ ) > 0 ))  ) ) 
                                     { 
                                     __context__.SourceCodeLine = 27;
-                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 ) )  ) ; 
                                     __context__.SourceCodeLine = 28;
                                     OUT_FB_4  .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                     } 
@@ -119,7 +119,7 @@ namespace UserModule_TORBEVEL
                                     if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( ">5\r\n", IN__DOLLAR__ ) > 0 ))  ) ) 
                                         { 
                                         __context__.SourceCodeLine = 32;
-                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 ) )  ) ; 
                                         __context__.SourceCodeLine = 33;
                                         OUT_FB_5  .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                         } 
@@ -130,7 +130,7 @@ namespace UserModule_TORBEVEL
                                         if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( ">6\r\n", IN__DOLLAR__ ) > 0 ))  ) ) 
                                             { 
                                             __context__.SourceCodeLine = 37;
-                                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 ) )  ) ; 
                                             __context__.SourceCodeLine = 38;
                                             OUT_FB_6  .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                             } 
@@ -141,7 +141,7 @@ namespace UserModule_TORBEVEL
                                             if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( ">7\r\n", IN__DOLLAR__ ) > 0 ))  ) ) 
                                                 { 
                                                 __context__.SourceCodeLine = 42;
-                                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 ) )  ) ; 
                                                 __context__.SourceCodeLine = 43;
                                                 OUT_FB_7  .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                                 } 
@@ -152,7 +152,7 @@ namespace UserModule_TORBEVEL
                                                 if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( ">8\r\n", IN__DOLLAR__ ) > 0 ))  ) ) 
                                                     { 
                                                     __context__.SourceCodeLine = 47;
-                                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 ) )  ) ; 
                                                     __context__.SourceCodeLine = 48;
                                                     OUT_FB_8  .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                                     } 

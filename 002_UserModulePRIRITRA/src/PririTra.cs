@@ -76,11 +76,10 @@ namespace UserModule_PRIRITRA
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( ">1\r\n" , IN__DOLLAR__ ) > 0))  ) ) 
                     { 
                     __context__.SourceCodeLine = 25;
-                    // Only the single character at position 8 (1-based) is read. With the prefix
-                    // at the start of the buffer, that is the character right after the prefix's
-                    // trailing space. Input numbers of two digits or more are therefore reported
-                    // by their first digit only.
-                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 8 ) ,  (int) ( 1 ) )  ) ; 
+                    // Only the single character 7 past where Find located the prefix is read,
+                    // the character right after the prefix's trailing space. Input numbers of two
+                    // digits or more are therefore reported by their first digit only.
+                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AV " , IN__DOLLAR__ ) + 7 ) ,  (int) ( 1 ) )  ) ; 
                     __context__.SourceCodeLine = 26;
                     OUT_FB_1 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                     } 
@@ -91,7 +90,7 @@ namespace UserModule_PRIRITRA
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( ">2\r\n" , IN__DOLLAR__ ) > 0))  ) ) 
                         { 
                         __context__.SourceCodeLine = 30;
-                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 8 ) ,  (int) ( 1 ) )  ) ; 
+                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AV " , IN__DOLLAR__ ) + 7 ) ,  (int) ( 1 ) )  ) ; 
                         __context__.SourceCodeLine = 31;
                         OUT_FB_2 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                         } 
@@ -102,7 +101,7 @@ namespace UserModule_PRIRITRA
                         if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( ">3\r\n" , IN__DOLLAR__ ) > 0))  ) ) 
                             { 
                             __context__.SourceCodeLine = 35;
-                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 8 ) ,  (int) ( 1 ) )  ) ; 
+                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AV " , IN__DOLLAR__ ) + 7 ) ,  (int) ( 1 ) )  ) ; 
                             __context__.SourceCodeLine = 36;
                             OUT_FB_3 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                             } 
@@ -113,7 +112,7 @@ namespace UserModule_PRIRITRA
                             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( ">4\r\n" , IN__DOLLAR__ ) > 0))  ) ) 
                                 { 
                                 __context__.SourceCodeLine = 40;
-                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 8 ) ,  (int) ( 1 ) )  ) ; 
+                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AV " , IN__DOLLAR__ ) + 7 ) ,  (int) ( 1 ) )  ) ; 
                                 __context__.SourceCodeLine = 41;
                                 OUT_FB_4 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                 } 
@@ -124,7 +123,7 @@ namespace UserModule_PRIRITRA
                                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( ">5\r\n" , IN__DOLLAR__ ) > 0))  ) ) 
                                     { 
                                     __context__.SourceCodeLine = 45;
-                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 8 ) ,  (int) ( 1 ) )  ) ; 
+                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AV " , IN__DOLLAR__ ) + 7 ) ,  (int) ( 1 ) )  ) ; 
                                     __context__.SourceCodeLine = 46;
                                     OUT_FB_5 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                     } 
@@ -135,7 +134,7 @@ namespace UserModule_PRIRITRA
                                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( ">6\r\n" , IN__DOLLAR__ ) > 0))  ) ) 
                                         { 
                                         __context__.SourceCodeLine = 50;
-                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 8 ) ,  (int) ( 1 ) )  ) ; 
+                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AV " , IN__DOLLAR__ ) + 7 ) ,  (int) ( 1 ) )  ) ; 
                                         __context__.SourceCodeLine = 51;
                                         OUT_FB_6 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                         } 
@@ -146,7 +145,7 @@ namespace UserModule_PRIRITRA
                                         if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( ">7\r\n" , IN__DOLLAR__ ) > 0))  ) ) 
                                             { 
                                             __context__.SourceCodeLine = 55;
-                                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 8 ) ,  (int) ( 1 ) )  ) ; 
+                                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AV " , IN__DOLLAR__ ) + 7 ) ,  (int) ( 1 ) )  ) ; 
                                             __context__.SourceCodeLine = 56;
                                             OUT_FB_7 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                             } 
@@ -157,7 +156,7 @@ namespace UserModule_PRIRITRA
                                             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( ">8\r\n" , IN__DOLLAR__ ) > 0))  ) ) 
                                                 { 
                                                 __context__.SourceCodeLine = 60;
-                                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 8 ) ,  (int) ( 1 ) )  ) ; 
+                                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AV " , IN__DOLLAR__ ) + 7 ) ,  (int) ( 1 ) )  ) ; 
                                                 __context__.SourceCodeLine = 61;
                                                 OUT_FB_8 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                                 } 

@@ -49,24 +49,24 @@ namespace UserModule_PRIRITRA_FB_PROCESSOR
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "~01@VID " , IN__DOLLAR__ ) > 0) ))  ) ) 
             {
             __context__.SourceCodeLine = 10;
-            // Mid is 1-based: character 9 is the first position after the 8-character prefix, and
-            // each later output sits 4 characters further on (13, 17, 21), so a reply is expected
-            // to be laid out in fixed 4-character fields.
-            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 )  )  ) ; 
+            // Mid is 1-based: 8 past where Find located the 8-character prefix is the first
+            // position after it, and each later output sits 4 characters further on (12, 16, 20
+            // past it), so a reply is expected to be laid out in fixed 4-character fields.
+            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID " , IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 )  )  ) ; 
             __context__.SourceCodeLine = 11;
             // Atoi of a field with no digits yields 0, and the output is still written, so a short
             // or malformed reply drives that output to 0.
             OUTV_FB_1   .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
             __context__.SourceCodeLine = 12;
-            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 13 ) ,  (int) ( 1 )  )  ) ; 
+            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID " , IN__DOLLAR__ ) + 12 ) ,  (int) ( 1 )  )  ) ; 
             __context__.SourceCodeLine = 13;
             OUTV_FB_2   .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
             __context__.SourceCodeLine = 14;
-            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 17 ) ,  (int) ( 1 )  )  ) ; 
+            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID " , IN__DOLLAR__ ) + 16 ) ,  (int) ( 1 )  )  ) ; 
             __context__.SourceCodeLine = 15;
             OUTV_FB_3   .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
             __context__.SourceCodeLine = 16;
-            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 21 ) ,  (int) ( 1 )  )  ) ; 
+            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@VID " , IN__DOLLAR__ ) + 20 ) ,  (int) ( 1 )  )  ) ; 
             __context__.SourceCodeLine = 17;
             OUTV_FB_4   .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
             } 
@@ -79,19 +79,19 @@ namespace UserModule_PRIRITRA_FB_PROCESSOR
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "~01@AUD " , IN__DOLLAR__ ) > 0) ))  ) ) 
                 {
                 __context__.SourceCodeLine = 22;
-                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 )  )  ) ; 
+                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AUD " , IN__DOLLAR__ ) + 8 ) ,  (int) ( 1 )  )  ) ; 
                 __context__.SourceCodeLine = 23;
                 OUTA_FB_1   .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                 __context__.SourceCodeLine = 24;
-                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 13 ) ,  (int) ( 1 )  )  ) ; 
+                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AUD " , IN__DOLLAR__ ) + 12 ) ,  (int) ( 1 )  )  ) ; 
                 __context__.SourceCodeLine = 25;
                 OUTA_FB_2   .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                 __context__.SourceCodeLine = 26;
-                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 17 ) ,  (int) ( 1 )  )  ) ; 
+                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AUD " , IN__DOLLAR__ ) + 16 ) ,  (int) ( 1 )  )  ) ; 
                 __context__.SourceCodeLine = 27;
                 OUTA_FB_3   .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                 __context__.SourceCodeLine = 28;
-                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 21 ) ,  (int) ( 1 )  )  ) ; 
+                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "~01@AUD " , IN__DOLLAR__ ) + 20 ) ,  (int) ( 1 )  )  ) ; 
                 __context__.SourceCodeLine = 29;
                 OUTA_FB_4   .Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                 } 
@@ -113,8 +113,8 @@ namespace UserModule_PRIRITRA_FB_PROCESSOR
     public override void LogosSplusInitialize()
     {
         _SplusNVRAM = new SplusNVRAM( this );
-        // 28 characters is enough for the fields read here, since the last one ends at position
-        // 21; it matches the input's buffer size.
+        // 28 characters is enough for the fields read here, since the last one ends 20 past the
+        // prefix; it matches the input's buffer size.
         TEMP__DOLLAR__  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 28, this );
         
         

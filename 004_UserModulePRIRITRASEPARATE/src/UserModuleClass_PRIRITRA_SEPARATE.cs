@@ -167,10 +167,9 @@ object IN__DOLLAR___OnChange_2 ( Object __EventInfo__ )
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "@VID" , IN__DOLLAR__ )) && Functions.TestForTrue( Functions.BoolToInt ( ( Functions.Find( ">1\x0D\x0A" , IN__DOLLAR__ ) > 0 )  ) ) ))  ) ) 
             { 
             __context__.SourceCodeLine = 29;
-            // The input number is taken as the single character at position 9 of the buffer, so
-            // only a one-digit input number fits this parse. A reply laid out differently, or one
-            // with extra leading bytes, reads the wrong character.
-            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+            // The input number is taken as the single character 5 past where Find located "@VID",
+            // so only a one-digit input number fits this parse.
+            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "@VID" , IN__DOLLAR__ ) + 5 ) ,  (int) ( 1 ) )  ) ; 
             __context__.SourceCodeLine = 30;
             OUTVIDEO_FB_1 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
             } 
@@ -181,7 +180,7 @@ object IN__DOLLAR___OnChange_2 ( Object __EventInfo__ )
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "@VID" , IN__DOLLAR__ )) && Functions.TestForTrue( Functions.BoolToInt ( ( Functions.Find( ">2\x0D\x0A" , IN__DOLLAR__ ) > 0 )  ) ) ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 34;
-                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "@VID" , IN__DOLLAR__ ) + 5 ) ,  (int) ( 1 ) )  ) ; 
                 __context__.SourceCodeLine = 35;
                 OUTVIDEO_FB_2 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                 } 
@@ -192,7 +191,7 @@ object IN__DOLLAR___OnChange_2 ( Object __EventInfo__ )
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "@VID" , IN__DOLLAR__ )) && Functions.TestForTrue( Functions.BoolToInt ( ( Functions.Find( ">3\x0D\x0A" , IN__DOLLAR__ ) > 0 )  ) ) ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 39;
-                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "@VID" , IN__DOLLAR__ ) + 5 ) ,  (int) ( 1 ) )  ) ; 
                     __context__.SourceCodeLine = 40;
                     OUTVIDEO_FB_3 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                     } 
@@ -203,7 +202,7 @@ object IN__DOLLAR___OnChange_2 ( Object __EventInfo__ )
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "@VID" , IN__DOLLAR__ )) && Functions.TestForTrue( Functions.BoolToInt ( ( Functions.Find( ">4\x0D\x0A" , IN__DOLLAR__ ) > 0 )  ) ) ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 44;
-                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "@VID" , IN__DOLLAR__ ) + 5 ) ,  (int) ( 1 ) )  ) ; 
                         __context__.SourceCodeLine = 45;
                         OUTVIDEO_FB_4 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                         } 
@@ -217,7 +216,7 @@ object IN__DOLLAR___OnChange_2 ( Object __EventInfo__ )
                         if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "@AUD " , IN__DOLLAR__ )) && Functions.TestForTrue( Functions.BoolToInt ( ( Functions.Find( ">1\x0D\x0A" , IN__DOLLAR__ ) > 0 )  ) ) ))  ) ) 
                             { 
                             __context__.SourceCodeLine = 52;
-                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "@AUD " , IN__DOLLAR__ ) + 5 ) ,  (int) ( 1 ) )  ) ; 
                             __context__.SourceCodeLine = 53;
                             OUTAUDIO_FB_1 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                             } 
@@ -228,7 +227,7 @@ object IN__DOLLAR___OnChange_2 ( Object __EventInfo__ )
                             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "@AUD " , IN__DOLLAR__ )) && Functions.TestForTrue( Functions.BoolToInt ( ( Functions.Find( ">2\x0D\x0A" , IN__DOLLAR__ ) > 0 )  ) ) ))  ) ) 
                                 { 
                                 __context__.SourceCodeLine = 57;
-                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "@AUD " , IN__DOLLAR__ ) + 5 ) ,  (int) ( 1 ) )  ) ; 
                                 __context__.SourceCodeLine = 58;
                                 OUTAUDIO_FB_2 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                 } 
@@ -239,7 +238,7 @@ object IN__DOLLAR___OnChange_2 ( Object __EventInfo__ )
                                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "@AUD " , IN__DOLLAR__ )) && Functions.TestForTrue( Functions.BoolToInt ( ( Functions.Find( ">3\x0D\x0A" , IN__DOLLAR__ ) > 0 )  ) ) ))  ) ) 
                                     { 
                                     __context__.SourceCodeLine = 62;
-                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "@AUD " , IN__DOLLAR__ ) + 5 ) ,  (int) ( 1 ) )  ) ; 
                                     __context__.SourceCodeLine = 63;
                                     OUTAUDIO_FB_3 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                     } 
@@ -250,7 +249,7 @@ object IN__DOLLAR___OnChange_2 ( Object __EventInfo__ )
                                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "@AUD " , IN__DOLLAR__ )) && Functions.TestForTrue( Functions.BoolToInt ( ( Functions.Find( ">4\x0D\x0A" , IN__DOLLAR__ ) > 0 )  ) ) ))  ) ) 
                                         { 
                                         __context__.SourceCodeLine = 67;
-                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( 9 ) ,  (int) ( 1 ) )  ) ; 
+                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ ,  (int) ( Functions.Find( "@AUD " , IN__DOLLAR__ ) + 5 ) ,  (int) ( 1 ) )  ) ; 
                                         __context__.SourceCodeLine = 68;
                                         OUTAUDIO_FB_4 . Value = (ushort) ( Functions.Atoi( TEMP__DOLLAR__ ) ) ; 
                                         } 

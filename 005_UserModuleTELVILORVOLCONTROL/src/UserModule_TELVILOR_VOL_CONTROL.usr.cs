@@ -247,16 +247,15 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 57;
         // The "-" pattern for each output must be tested before the unsigned one. "@AUD-LVL
         // OUT,1," is a prefix of "@AUD-LVL OUT,1,-", so testing it first would also match negative
-        // replies and read the minus sign as part of the number. Find only checks presence, and
-        // its returned position is not used afterwards.
+        // replies and read the minus sign as part of the number. The digits are read from the
+        // position Find returns.
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "@AUD-LVL OUT,1,-" , IN__DOLLAR__ ) > 0) ) ) ) ) 
             { 
             __context__.SourceCodeLine = 59;
-            // The digits are taken from a fixed 1-based offset in IN$, not from where Find located
-            // the pattern, so the reply has to start at the same place in the buffer every time.
-            // Position 20 skips the minus sign that occupies 19. For example, if "11" sits at
-            // 20-21, OUTVOL1 = 91 - 11 = 80, which mirrors the command mapping.
-            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( 20 ) , (int)( 2 ) )  ) ; 
+            // The digits are taken just after where Find located the pattern, 16 on, which skips
+            // the minus sign. For example, "~01@AUD-LVL OUT,1,-11" reads "11", and
+            // OUTVOL1 = 91 - 11 = 80, which mirrors the command mapping.
+            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL OUT,1,-" , IN__DOLLAR__ ) + 16 ) , (int)( 2 ) )  ) ; 
             __context__.SourceCodeLine = 60;
             // Only two characters are read, so the level depends on the magnitude fitting in two
             // digits.
@@ -269,9 +268,9 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "@AUD-LVL OUT,1," , IN__DOLLAR__ ) > 0) ) ) ) ) 
                 { 
                 __context__.SourceCodeLine = 65;
-                // For the unsigned reply the digits start one position earlier, at 19. For
-                // example, "09" at 19-20 gives OUTVOL1 = 9 + 91 = 100.
-                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( 19 ) , (int)( 2 ) )  ) ; 
+                // For the unsigned reply the digits start just after the comma, 15 on. For
+                // example, "09" there gives OUTVOL1 = 9 + 91 = 100.
+                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL OUT,1," , IN__DOLLAR__ ) + 15 ) , (int)( 2 ) )  ) ; 
                 __context__.SourceCodeLine = 66;
                 OUTVOL1  .Value = (ushort) ( (Functions.Atoi( TEMP__DOLLAR__ ) + 91) ) ; 
                 } 
@@ -285,7 +284,7 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "@AUD-LVL OUT,2,-" , IN__DOLLAR__ ) > 0) ) ) ) ) 
                     { 
                     __context__.SourceCodeLine = 72;
-                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( 20 ) , (int)( 2 ) )  ) ; 
+                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL OUT,2,-" , IN__DOLLAR__ ) + 16 ) , (int)( 2 ) )  ) ; 
                     __context__.SourceCodeLine = 73;
                     OUTVOL2  .Value = (ushort) ( ( 91 - Functions.Atoi( TEMP__DOLLAR__ ) ) ) ; 
                     } 
@@ -296,7 +295,7 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "@AUD-LVL OUT,2," , IN__DOLLAR__ ) > 0) ) ) ) ) 
                         { 
                         __context__.SourceCodeLine = 78;
-                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( 19 ) , (int)( 2 ) )  ) ; 
+                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL OUT,2," , IN__DOLLAR__ ) + 15 ) , (int)( 2 ) )  ) ; 
                         __context__.SourceCodeLine = 79;
                         OUTVOL2  .Value = (ushort) ( (Functions.Atoi( TEMP__DOLLAR__ ) + 91) ) ; 
                         } 
@@ -307,7 +306,7 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
                         if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "@AUD-LVL OUT,3,-" , IN__DOLLAR__ ) > 0) ) ) ) ) 
                             { 
                             __context__.SourceCodeLine = 85;
-                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( 20 ) , (int)( 2 ) )  ) ; 
+                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL OUT,3,-" , IN__DOLLAR__ ) + 16 ) , (int)( 2 ) )  ) ; 
                             __context__.SourceCodeLine = 86;
                             OUTVOL3  .Value = (ushort) ( ( 91 - Functions.Atoi( TEMP__DOLLAR__ ) ) ) ; 
                             } 
@@ -318,7 +317,7 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
                             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "@AUD-LVL OUT,3," , IN__DOLLAR__ ) > 0) ) ) ) ) 
                                 { 
                                 __context__.SourceCodeLine = 91;
-                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( 19 ) , (int)( 2 ) )  ) ; 
+                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL OUT,3," , IN__DOLLAR__ ) + 15 ) , (int)( 2 ) )  ) ; 
                                 __context__.SourceCodeLine = 92;
                                 OUTVOL3  .Value = (ushort) ( (Functions.Atoi( TEMP__DOLLAR__ ) + 91) ) ; 
                                 } 
@@ -329,7 +328,7 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
                                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "@AUD-LVL OUT,4,-" , IN__DOLLAR__ ) > 0) ) ) ) ) 
                                     { 
                                     __context__.SourceCodeLine = 98;
-                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( 20 ) , (int)( 2 ) )  ) ; 
+                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL OUT,4,-" , IN__DOLLAR__ ) + 16 ) , (int)( 2 ) )  ) ; 
                                     __context__.SourceCodeLine = 99;
                                     OUTVOL4  .Value = (ushort) ( ( 91 - Functions.Atoi( TEMP__DOLLAR__ ) ) ) ; 
                                     } 
@@ -340,7 +339,7 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
                                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Find( "@AUD-LVL OUT,4," , IN__DOLLAR__ ) > 0) ) ) ) ) 
                                         { 
                                         __context__.SourceCodeLine = 104;
-                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( 19 ) , (int)( 2 ) )  ) ; 
+                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid ( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL OUT,4," , IN__DOLLAR__ ) + 15 ) , (int)( 2 ) )  ) ; 
                                         __context__.SourceCodeLine = 105;
                                         OUTVOL4  .Value = (ushort) ( (Functions.Atoi( TEMP__DOLLAR__ ) + 91) ) ; 
                                         } 
@@ -414,8 +413,7 @@ object IN__DOLLAR___OnChange_4 ( Object __EventInfo__ )
         OUTVOL4 = new AnalogOutput( OUTVOL4__AnalogSerialOutput__, this );
         m_AnalogOutputList.Add( OUTVOL4__AnalogSerialOutput__, OUTVOL4 );
         
-        // IN$ keeps at most 28 characters of device reply, which bounds the fixed Mid offsets used
-        // in the reply parser.
+        // IN$ keeps at most 28 characters of device reply, which bounds where the reply parser reads.
         IN__DOLLAR__ = new StringInput( IN__DOLLAR____AnalogSerialInput__, 28, this );
         m_StringInputList.Add( IN__DOLLAR____AnalogSerialInput__, IN__DOLLAR__ );
         

@@ -87,10 +87,9 @@ public class __CMutex__ : CMutex
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "@AUD-LVL 2,1,-" , IN__DOLLAR__ ) > 0 ))  ) ) 
             { 
             __context__.SourceCodeLine = 10;
-            // Negative form: the two digits after the minus start at position 18, one later than
-            // the positive form, since the "-" takes position 17. This assumes the prefix sits at
-            // the start of the input.
-            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( 18 ) , (int)( 2 ) )  ) ; 
+            // Negative form: the two digits after the minus start 14 past where Find located the
+            // pattern, one later than the positive form, since the "-" takes the place before.
+            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,1,-" , IN__DOLLAR__ ) + 14 ) , (int)( 2 ) )  ) ; 
             __context__.SourceCodeLine = 11;
             // A report of -20 reads "20" and gives 91 - 20 = 71; for any two-digit value the
             // result stays between 91 - 99 = -8 and 91 + 99 = 190, and the cast to ushort wraps
@@ -104,10 +103,10 @@ public class __CMutex__ : CMutex
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "@AUD-LVL 2,1," , IN__DOLLAR__ ) > 0 ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 16;
-                // Positive form: the value starts right after the comma at position 17. A
+                // Positive form: the value starts right after the comma, 13 past the pattern. A
                 // one-digit value also takes whatever character follows it, and Atoi reads digits
                 // only, so "5" followed by a terminator still gives 5.
-                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( 17 ) , (int)( 2 ) )  ) ; 
+                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,1," , IN__DOLLAR__ ) + 13 ) , (int)( 2 ) )  ) ; 
                 __context__.SourceCodeLine = 17;
                 // Same offset as the negative branch but added: "10" gives 10 + 91 = 101, so 0 dB
                 // maps to 91 on both sides.
@@ -120,7 +119,7 @@ public class __CMutex__ : CMutex
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "@AUD-LVL 2,2,-" , IN__DOLLAR__ ) > 0 ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 23;
-                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( 18 ) , (int)( 2 ) )  ) ; 
+                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,2,-" , IN__DOLLAR__ ) + 14 ) , (int)( 2 ) )  ) ; 
                     __context__.SourceCodeLine = 24;
                     OUTVOL2 . Value = (ushort) ( (int) ((int)( 91 ) - Functions.Atoi( TEMP__DOLLAR__ )) ) ; 
                     } 
@@ -131,7 +130,7 @@ public class __CMutex__ : CMutex
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "@AUD-LVL 2,2," , IN__DOLLAR__ ) > 0 ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 29;
-                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( 17 ) , (int)( 2 ) )  ) ; 
+                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,2," , IN__DOLLAR__ ) + 13 ) , (int)( 2 ) )  ) ; 
                         __context__.SourceCodeLine = 30;
                         OUTVOL2 . Value = (ushort) ( (int) ( Functions.Atoi( TEMP__DOLLAR__ ) + (int)( 91 ) ) ) ; 
                         } 
@@ -142,7 +141,7 @@ public class __CMutex__ : CMutex
                         if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "@AUD-LVL 2,3,-" , IN__DOLLAR__ ) > 0 ))  ) ) 
                             { 
                             __context__.SourceCodeLine = 36;
-                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( 18 ) , (int)( 2 ) )  ) ; 
+                            TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,3,-" , IN__DOLLAR__ ) + 14 ) , (int)( 2 ) )  ) ; 
                             __context__.SourceCodeLine = 37;
                             OUTVOL3 . Value = (ushort) ( (int) ((int)( 91 ) - Functions.Atoi( TEMP__DOLLAR__ )) ) ; 
                             } 
@@ -153,7 +152,7 @@ public class __CMutex__ : CMutex
                             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "@AUD-LVL 2,3," , IN__DOLLAR__ ) > 0 ))  ) ) 
                                 { 
                                 __context__.SourceCodeLine = 42;
-                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( 17 ) , (int)( 2 ) )  ) ; 
+                                TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,3," , IN__DOLLAR__ ) + 13 ) , (int)( 2 ) )  ) ; 
                                 __context__.SourceCodeLine = 43;
                                 OUTVOL3 . Value = (ushort) ( (int) ( Functions.Atoi( TEMP__DOLLAR__ ) + (int)( 91 ) ) ) ; 
                                 } 
@@ -164,7 +163,7 @@ public class __CMutex__ : CMutex
                                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "@AUD-LVL 2,4,-" , IN__DOLLAR__ ) > 0 ))  ) ) 
                                     { 
                                     __context__.SourceCodeLine = 49;
-                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( 18 ) , (int)( 2 ) )  ) ; 
+                                    TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,4,-" , IN__DOLLAR__ ) + 14 ) , (int)( 2 ) )  ) ; 
                                     __context__.SourceCodeLine = 50;
                                     OUTVOL4 . Value = (ushort) ( (int) ((int)( 91 ) - Functions.Atoi( TEMP__DOLLAR__ )) ) ; 
                                     } 
@@ -175,7 +174,7 @@ public class __CMutex__ : CMutex
                                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "@AUD-LVL 2,4," , IN__DOLLAR__ ) > 0 ))  ) ) 
                                         { 
                                         __context__.SourceCodeLine = 55;
-                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( 17 ) , (int)( 2 ) )  ) ; 
+                                        TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,4," , IN__DOLLAR__ ) + 13 ) , (int)( 2 ) )  ) ; 
                                         __context__.SourceCodeLine = 56;
                                         OUTVOL4 . Value = (ushort) ( (int) ( Functions.Atoi( TEMP__DOLLAR__ ) + (int)( 91 ) ) ) ; 
                                         } 
