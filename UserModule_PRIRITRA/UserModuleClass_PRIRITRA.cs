@@ -212,8 +212,8 @@ public override object FunctionMain (  object __obj__ )
     }
     
 /// <summary>
-/// Signal registration. The numbers passed here are the join positions the module exposes, so they
-/// must match the constants below. Reordering them changes which signal appears at which position.
+/// Signal registration. The join positions the module exposes are the constants below. Changing
+/// them changes which signal appears at which position.
 /// </summary>
 public override void LogosSplusInitialize()
 {
@@ -228,36 +228,36 @@ public override void LogosSplusInitialize()
     // event handler relies on this 1-based numbering.
     for( uint i = 0; i < 8; i++ )
     {
-        OUT[i+1] = new AnalogInput( (uint)1 + i, (uint)1, this );
-        m_AnalogInputList.Add( (uint)1 + i, OUT[i+1] );
+        OUT[i+1] = new AnalogInput( OUT__AnalogSerialInput__ + i, OUT__AnalogSerialInput__, this );
+        m_AnalogInputList.Add( OUT__AnalogSerialInput__ + i, OUT[i+1] );
     }
     
     // Feedback outputs 1 to 8 report, in the same order, which input feeds switcher outputs 1 to
     // 8.
-    OUT_FB_1 = new AnalogOutput( 1, this );
-    m_AnalogOutputList.Add( 1, OUT_FB_1 );
-    OUT_FB_2 = new AnalogOutput( 2, this );
-    m_AnalogOutputList.Add( 2, OUT_FB_2 );
-    OUT_FB_3 = new AnalogOutput( 3, this );
-    m_AnalogOutputList.Add( 3, OUT_FB_3 );
-    OUT_FB_4 = new AnalogOutput( 4, this );
-    m_AnalogOutputList.Add( 4, OUT_FB_4 );
-    OUT_FB_5 = new AnalogOutput( 5, this );
-    m_AnalogOutputList.Add( 5, OUT_FB_5 );
-    OUT_FB_6 = new AnalogOutput( 6, this );
-    m_AnalogOutputList.Add( 6, OUT_FB_6 );
-    OUT_FB_7 = new AnalogOutput( 7, this );
-    m_AnalogOutputList.Add( 7, OUT_FB_7 );
-    OUT_FB_8 = new AnalogOutput( 8, this );
-    m_AnalogOutputList.Add( 8, OUT_FB_8 );
+    OUT_FB_1 = new AnalogOutput( OUT_FB_1__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUT_FB_1__AnalogSerialOutput__, OUT_FB_1 );
+    OUT_FB_2 = new AnalogOutput( OUT_FB_2__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUT_FB_2__AnalogSerialOutput__, OUT_FB_2 );
+    OUT_FB_3 = new AnalogOutput( OUT_FB_3__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUT_FB_3__AnalogSerialOutput__, OUT_FB_3 );
+    OUT_FB_4 = new AnalogOutput( OUT_FB_4__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUT_FB_4__AnalogSerialOutput__, OUT_FB_4 );
+    OUT_FB_5 = new AnalogOutput( OUT_FB_5__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUT_FB_5__AnalogSerialOutput__, OUT_FB_5 );
+    OUT_FB_6 = new AnalogOutput( OUT_FB_6__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUT_FB_6__AnalogSerialOutput__, OUT_FB_6 );
+    OUT_FB_7 = new AnalogOutput( OUT_FB_7__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUT_FB_7__AnalogSerialOutput__, OUT_FB_7 );
+    OUT_FB_8 = new AnalogOutput( OUT_FB_8__AnalogSerialOutput__, this );
+    m_AnalogOutputList.Add( OUT_FB_8__AnalogSerialOutput__, OUT_FB_8 );
     
     // The input buffer holds at most 28 characters. A reply, including its prefix and line ending,
     // must fit within this.
-    IN__DOLLAR__  = new StringInput( 0, 28, this );
-    m_StringInputList.Add( 0, IN__DOLLAR__ );
+    IN__DOLLAR__  = new StringInput( IN__DOLLAR____AnalogSerialInput__, 28, this );
+    m_StringInputList.Add( IN__DOLLAR____AnalogSerialInput__, IN__DOLLAR__ );
     
-    OUT__DOLLAR__ = new StringOutput( 0, this );
-    m_StringOutputList.Add( 0, OUT__DOLLAR__ );
+    OUT__DOLLAR__ = new StringOutput( OUT__DOLLAR____AnalogSerialOutput__, this );
+    m_StringOutputList.Add( OUT__DOLLAR____AnalogSerialOutput__, OUT__DOLLAR__ );
     
     
     // Every routing input gets the same handler. The handler tells them apart by the last modified
@@ -290,7 +290,7 @@ public UserModuleClass_PRIRITRA ( string InstanceName, string ReferenceID, Crest
 
 
 /// <summary>
-/// Join positions matching the registrations above: the string input and output at 0, routing
+/// Join positions used by the registrations above: the string input and output at 0, routing
 /// inputs starting at 1, feedback outputs 1 to 8.
 /// </summary>
 const uint IN__DOLLAR____AnalogSerialInput__ = 0;
