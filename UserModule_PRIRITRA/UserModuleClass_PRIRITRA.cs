@@ -30,17 +30,17 @@ namespace UserModule_PRIRITRA
         /// </summary>
         object OUT_OnChange_0(object __EventInfo__)
         {
-            var sender = __EventInfo__ as SignalEventArgs;
+            var __SignalEventArg__ = __EventInfo__ as SignalEventArgs;
             try
             {
-                SplusExecutionContext __context__ = SplusThreadStartCode(sender);
+                SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 ushort I = 0;
                 
                 
                 __context__.SourceCodeLine = 11;
                 // The index is 1-based (1 to 8), because the array is filled from index 1 in
                 // LogosSplusInitialize. So it can be sent as the output number with no offset.
-                I = (ushort) ( Functions.GetLastModifiedArrayIndex( sender ) ) ;
+                I = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ;
                 __context__.SourceCodeLine = 12;
                 // Builds the routing command from four fixed leading characters, the new input
                 // number, a fixed separator character, the output index and a carriage return
@@ -51,7 +51,7 @@ namespace UserModule_PRIRITRA
                 
             }
             catch(Exception e) { ObjectCatchHandler(e); }
-            finally { ObjectFinallyHandler(sender); }
+            finally { ObjectFinallyHandler(__SignalEventArg__); }
             return this;
             
         }
@@ -63,10 +63,10 @@ namespace UserModule_PRIRITRA
     /// </summary>
     object IN__DOLLAR___OnChange_1(object __EventInfo__)
     {
-        var sender = __EventInfo__ as SignalEventArgs;
+        var __SignalEventArg__ = __EventInfo__ as SignalEventArgs;
         try
         {
-            SplusExecutionContext __context__ = SplusThreadStartCode(sender);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             __context__.SourceCodeLine = 21;
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "~01@AV " , IN__DOLLAR__ ) > 0))  ) ) 
                 { 
@@ -185,7 +185,7 @@ namespace UserModule_PRIRITRA
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(sender); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
