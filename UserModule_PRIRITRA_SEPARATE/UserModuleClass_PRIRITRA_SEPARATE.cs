@@ -96,17 +96,17 @@ namespace UserModule_PRIRITRA_SEPARATE
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 
                 
-                ushort TEMP__0000 = 0;
+                ushort I = 0;
                 __context__.SourceCodeLine = 12;
                 // The array is 1-based, so the changed index is 1 to 4 and is sent as the output
                 // number with no offset.
-                TEMP__0000 = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ;
+                I = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ;
                 __context__.SourceCodeLine = 13;
                 // The route command is built from character codes: a fixed prefix and a space,
                 // then the selected input number, then '>' (62), then the output index, then a
                 // carriage return (13). For example, output 2 set to input 3 sends the prefix, a
                 // space, "3>2" and CR.
-                MakeString ( OUT__DOLLAR__ , "{0}{1}{2}{3}{4}{5}{6}{7}{8}" , new object[] { Functions.Chr ( 35 ) , Functions.Chr ( 86 ) , Functions.Chr ( 73 ) , Functions.Chr ( 68 ) , Functions.Chr ( 32 ) , Functions.ItoA ( (int)( OUTVIDEO[ (int)TEMP__0000 ] .UshortValue ) ) , Functions.Chr ( 62 ) , Functions.ItoA ( (int)( TEMP__0000 ) ) , Functions.Chr ( 13 ) } ) ; 
+                MakeString ( OUT__DOLLAR__ , "{0}{1}{2}{3}{4}{5}{6}{7}{8}" , new object[] { Functions.Chr ( 35 ) , Functions.Chr ( 86 ) , Functions.Chr ( 73 ) , Functions.Chr ( 68 ) , Functions.Chr ( 32 ) , Functions.ItoA ( (int)( OUTVIDEO[ I ] .UshortValue ) ) , Functions.Chr ( 62 ) , Functions.ItoA ( (int)( I ) ) , Functions.Chr ( 13 ) } ) ; 
                 
                 
             }
@@ -129,15 +129,15 @@ namespace UserModule_PRIRITRA_SEPARATE
             SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             
             
-            ushort TEMP__0001 = 0;
+            ushort I = 0;
             __context__.SourceCodeLine = 19;
             // The audio output index is taken the same way, 1 to 4, and sent unchanged as the
             // output number.
-            TEMP__0001 = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ;
+            I = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ;
             __context__.SourceCodeLine = 20;
             // Same layout as the video command with a different prefix. Only the output whose
             // value changed is sent.
-            MakeString ( OUT__DOLLAR__ , "{0}{1}{2}{3}{4}{5}{6}{7}{8}" , new object[] { Functions.Chr ( 35 ) , Functions.Chr ( 65 ) , Functions.Chr ( 85 ) , Functions.Chr ( 68 ) , Functions.Chr ( 32 ) , Functions.ItoA ( (int)( OUTAUDIO[ (int)TEMP__0001 ] .UshortValue ) ) , Functions.Chr ( 62 ) , Functions.ItoA ( (int)( TEMP__0001 ) ) , Functions.Chr ( 13 ) } ) ; 
+            MakeString ( OUT__DOLLAR__ , "{0}{1}{2}{3}{4}{5}{6}{7}{8}" , new object[] { Functions.Chr ( 35 ) , Functions.Chr ( 65 ) , Functions.Chr ( 85 ) , Functions.Chr ( 68 ) , Functions.Chr ( 32 ) , Functions.ItoA ( (int)( OUTAUDIO[ I ] .UshortValue ) ) , Functions.Chr ( 62 ) , Functions.ItoA ( (int)( I ) ) , Functions.Chr ( 13 ) } ) ; 
             
             
         }
