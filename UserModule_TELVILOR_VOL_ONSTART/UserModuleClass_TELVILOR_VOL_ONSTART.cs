@@ -94,7 +94,7 @@ public class __CMutex__ : CMutex
             // A report of -20 reads "20" and gives 91 - 20 = 71; for any two-digit value the
             // result stays between 91 - 99 = -8 and 91 + 99 = 190, and the cast to ushort wraps
             // anything below 0 to a large value.
-            OUTVOL1 . Value = (ushort) ( (int) ((int)( 91 ) - Functions.Atoi( TEMP__DOLLAR__ )) ) ; 
+            OUTVOL1 . Value = (ushort) ( ( 91 - Functions.Atoi( TEMP__DOLLAR__ ) ) ) ; 
             } 
         
         else 
@@ -110,7 +110,7 @@ public class __CMutex__ : CMutex
                 __context__.SourceCodeLine = 17;
                 // Same offset as the negative branch but added: "10" gives 10 + 91 = 101, so 0 dB
                 // maps to 91 on both sides.
-                OUTVOL1 . Value = (ushort) ( (int) ( Functions.Atoi( TEMP__DOLLAR__ ) + (int)( 91 ) ) ) ; 
+                OUTVOL1 . Value = (ushort) ( ( Functions.Atoi( TEMP__DOLLAR__ ) + 91 ) ) ; 
                 } 
             
             else 
@@ -121,7 +121,7 @@ public class __CMutex__ : CMutex
                     __context__.SourceCodeLine = 23;
                     TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,2,-" , IN__DOLLAR__ ) + 14 ) , (int)( 2 ) )  ) ; 
                     __context__.SourceCodeLine = 24;
-                    OUTVOL2 . Value = (ushort) ( (int) ((int)( 91 ) - Functions.Atoi( TEMP__DOLLAR__ )) ) ; 
+                    OUTVOL2 . Value = (ushort) ( ( 91 - Functions.Atoi( TEMP__DOLLAR__ ) ) ) ; 
                     } 
                 
                 else 
@@ -132,7 +132,7 @@ public class __CMutex__ : CMutex
                         __context__.SourceCodeLine = 29;
                         TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,2," , IN__DOLLAR__ ) + 13 ) , (int)( 2 ) )  ) ; 
                         __context__.SourceCodeLine = 30;
-                        OUTVOL2 . Value = (ushort) ( (int) ( Functions.Atoi( TEMP__DOLLAR__ ) + (int)( 91 ) ) ) ; 
+                        OUTVOL2 . Value = (ushort) ( ( Functions.Atoi( TEMP__DOLLAR__ ) + 91 ) ) ; 
                         } 
                     
                     else 
@@ -143,7 +143,7 @@ public class __CMutex__ : CMutex
                             __context__.SourceCodeLine = 36;
                             TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,3,-" , IN__DOLLAR__ ) + 14 ) , (int)( 2 ) )  ) ; 
                             __context__.SourceCodeLine = 37;
-                            OUTVOL3 . Value = (ushort) ( (int) ((int)( 91 ) - Functions.Atoi( TEMP__DOLLAR__ )) ) ; 
+                            OUTVOL3 . Value = (ushort) ( ( 91 - Functions.Atoi( TEMP__DOLLAR__ ) ) ) ; 
                             } 
                         
                         else 
@@ -154,7 +154,7 @@ public class __CMutex__ : CMutex
                                 __context__.SourceCodeLine = 42;
                                 TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,3," , IN__DOLLAR__ ) + 13 ) , (int)( 2 ) )  ) ; 
                                 __context__.SourceCodeLine = 43;
-                                OUTVOL3 . Value = (ushort) ( (int) ( Functions.Atoi( TEMP__DOLLAR__ ) + (int)( 91 ) ) ) ; 
+                                OUTVOL3 . Value = (ushort) ( ( Functions.Atoi( TEMP__DOLLAR__ ) + 91 ) ) ; 
                                 } 
                             
                             else 
@@ -165,7 +165,7 @@ public class __CMutex__ : CMutex
                                     __context__.SourceCodeLine = 49;
                                     TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,4,-" , IN__DOLLAR__ ) + 14 ) , (int)( 2 ) )  ) ; 
                                     __context__.SourceCodeLine = 50;
-                                    OUTVOL4 . Value = (ushort) ( (int) ((int)( 91 ) - Functions.Atoi( TEMP__DOLLAR__ )) ) ; 
+                                    OUTVOL4 . Value = (ushort) ( ( 91 - Functions.Atoi( TEMP__DOLLAR__ ) ) ) ; 
                                     } 
                                 
                                 else 
@@ -176,7 +176,7 @@ public class __CMutex__ : CMutex
                                         __context__.SourceCodeLine = 55;
                                         TEMP__DOLLAR__  .UpdateValue ( Functions.Mid( IN__DOLLAR__ , (int)( Functions.Find( "@AUD-LVL 2,4," , IN__DOLLAR__ ) + 13 ) , (int)( 2 ) )  ) ; 
                                         __context__.SourceCodeLine = 56;
-                                        OUTVOL4 . Value = (ushort) ( (int) ( Functions.Atoi( TEMP__DOLLAR__ ) + (int)( 91 ) ) ) ; 
+                                        OUTVOL4 . Value = (ushort) ( ( Functions.Atoi( TEMP__DOLLAR__ ) + 91 ) ) ; 
                                         } 
                                     
                                     }
