@@ -58,8 +58,8 @@ namespace UserModule_PRIRITRA
         
     /// <summary>
     /// Parses a switcher reply from the 28-character input buffer. Parsing starts only once the
-    /// reply prefix is present. Until then, partial data stays in the buffer so later characters
-    /// can complete it.
+    /// reply prefix is present. A change without it is left in the buffer until the next change
+    /// replaces it.
     /// </summary>
     object IN__DOLLAR___OnChange_1(object __EventInfo__)
     {
@@ -269,8 +269,8 @@ public override void LogosSplusInitialize()
         
     }
     
-    // Fires on each serial change. Because the buffer is kept until a prefix is found, a reply may
-    // arrive in several pieces.
+    // Fires on each serial change. Each change replaces the buffer, so a reply has to arrive in one
+    // piece.
     IN__DOLLAR__.OnSerialChange.Add( new InputChangeHandlerWrapper( new SmartThreadSPLUSGLobalEventHandler( IN__DOLLAR___OnChange_1 ), false ) );
     
     

@@ -58,8 +58,8 @@ namespace UserModule_TORBEVEL
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 __context__.SourceCodeLine = 8;
                 // The whole reply is parsed only when this prefix appears anywhere in the buffer.
-                // Without it nothing is published and the buffer is not cleared, so later data
-                // appends to what is already there.
+                // Without it nothing is published and the buffer is not cleared; the next change
+                // replaces its contents.
                 if ( Functions.TestForTrue  ( (Functions.BoolToInt ( Functions.Find( "~01@VID ", IN__DOLLAR__ ) > 0 ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 10;
